@@ -70,14 +70,14 @@ namespace PersonalFinanceWindow.ViewModel
             // user's id.
             double sumLoggedInUSD = paymentsrv.GetAllPayments().FindAll(i => i.User.UserId == UserViewModel.loggedUserId && i.Currency == PersonalFinance.Entity.PaymentCurrency.USD).Sum(i => i.Price);
             double sumLoggedInEUR = paymentsrv.GetAllPayments().FindAll(i => i.User.UserId == UserViewModel.loggedUserId && i.Currency == PersonalFinance.Entity.PaymentCurrency.EUR).Sum(i => i.Price);
-            MyPayments = sumLoggedInCZK + PersonalFinance.Utils.Exchange.fromEurToCzk(sumLoggedInEUR) + PersonalFinance.Utils.Exchange.fromEurToCzk(sumLoggedInUSD);
+            MyPayments = sumLoggedInCZK + PersonalFinance.Utils.Exchange.fromEurToCzk(sumLoggedInEUR) + PersonalFinance.Utils.Exchange.fromUsdToCzk(sumLoggedInUSD);
 
             // Using linq to filter payments
             // Get sum family payments in CZK, EUR and USD and convert USD and EUR to CZK
             double familySumInCZK = paymentsrv.GetAllPayments().FindAll(i => i.Group != PersonalFinance.Entity.PaymentGroup.Private && i.Currency == PersonalFinance.Entity.PaymentCurrency.CZK).Sum(i => i.Price);
             double familySumInUSD = paymentsrv.GetAllPayments().FindAll(i => i.Group != PersonalFinance.Entity.PaymentGroup.Private && i.Currency == PersonalFinance.Entity.PaymentCurrency.USD).Sum(i => i.Price);
             double familySumInEUR = paymentsrv.GetAllPayments().FindAll(i => i.Group != PersonalFinance.Entity.PaymentGroup.Private && i.Currency == PersonalFinance.Entity.PaymentCurrency.EUR).Sum(i => i.Price);
-            FamilyPayments = familySumInCZK + PersonalFinance.Utils.Exchange.fromEurToCzk(familySumInEUR) + PersonalFinance.Utils.Exchange.fromEurToCzk(familySumInUSD);
+            FamilyPayments = familySumInCZK + PersonalFinance.Utils.Exchange.fromEurToCzk(familySumInEUR) + PersonalFinance.Utils.Exchange.fromUsdToCzk(familySumInUSD);
 
 
             // Using linq to filter payments get count of all logged users payments

@@ -1,0 +1,9 @@
+namespace PersonalFinance.Entity
+{
+    public enum PaymentCurrency
+    {
+        CZK,
+        EUR,
+        USD
+    }
+}
