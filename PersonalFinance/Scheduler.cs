@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Microsoft.EntityFrameworkCore;
 using PersonalFinance.Entity;
 
 namespace PersonalFinance
@@ -16,7 +15,7 @@ namespace PersonalFinance
             DateTime now = DateTime.Now;
             int lastId = ctx.Payments.Select(i => (int?)i.PaymentId).Max() ?? 0;
 
-            foreach (ScheduledPayment item in ctx.ScheduledPayments.Include(i => i.User).ToList())
+            foreach (ScheduledPayment item in new ScheduledItemService(ctx).GetAllScheduledItems())
             {
                 // One payment for each step that has come, not after Until where it is set
                 DateTime next = NextUse(item.LastUse, item.Frequency);
