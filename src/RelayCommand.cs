@@ -37,8 +37,7 @@ namespace PersonalFinanceWindow.ViewModel
             }
             else
             {
-                bool result = this.canExecuteEvaluator.Invoke();
-                return result;
+                return this.canExecuteEvaluator.Invoke();
             }
         }
 
