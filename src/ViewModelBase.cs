@@ -21,7 +21,7 @@ namespace PersonalFinanceWindow.ViewModel
         {
             // Every view model construction builds a Scheduler over the shared context.
             ctx = getContextInstance();
-            Scheduler sch = new Scheduler(ctx);
+            new Scheduler(ctx);
         }
 
         /// <summary>
@@ -42,14 +42,6 @@ namespace PersonalFinanceWindow.ViewModel
         {
             oldVal = newVal;
             NotifyPropertyChanged(propertyName);
-            if (propertyName.Equals("Payments", System.StringComparison.CurrentCultureIgnoreCase))
-            {
-                string test = "";
-                foreach(var t  in (BindingList<Payment>)(object) newVal)
-                {
-                    test = test + " " + t.PaymentId;
-                }
-            }
         }
 
         protected void NotifyPropertyChanged(
